@@ -67,15 +67,16 @@ public static class Physics
     {
         foreach (var c in Engine.All<Collider>())
         {
+            var (min, max) = (c.min, c.max);
             float enter = float.MinValue, exit = float.MaxValue;
             for (int i = 0; i < 3; i++)
             {
                 if (direction[i] == 0)
                 {
-                    if (origin[i] <= c.min[i] || origin[i] >= c.max[i]) enter = float.MaxValue;
+                    if (origin[i] <= min[i] || origin[i] >= max[i]) enter = float.MaxValue;
                     continue;
                 }
-                float a = (c.min[i] - origin[i]) / direction[i], b = (c.max[i] - origin[i]) / direction[i];
+                float a = (min[i] - origin[i]) / direction[i], b = (max[i] - origin[i]) / direction[i];
                 enter = Math.Max(enter, Math.Min(a, b));
                 exit = Math.Min(exit, Math.Max(a, b));
             }
@@ -93,7 +94,7 @@ public static class Physics
         float before = body.min.y;
         body.transform.position += motion;
         var grounds = Engine.All<Collider>().Where(g => !g.isTrigger && g.GetComponent<Rigidbody>() == null && g.GetComponent<CharacterController>() == null
-            && before >= g.max.y && body.min.y < g.max.y && !Apart(body.min, body.max, g.min, g.max, 0) && !Apart(body.min, body.max, g.min, g.max, 2));
+            && before >= g.max.y && body.min.y < g.max.y && !Apart(body.min, body.max, g.min, g.max, 0) && !Apart(body.min, body.max, g.min, g.max, 2)).ToList();
         if (!grounds.Any()) return false;
         var p = body.transform.position;
         p.y = grounds.Max(g => g.max.y) + body.size.y * 0.5f - body.center.y;
@@ -118,14 +119,14 @@ public static class Physics
             // A rigidbody's box covers its whole step, so a fast shot cannot pass through.
             swept[c] = (Vector3.Min(min, c.min), Vector3.Max(max, c.max));
         }
-        var colliders = Engine.All<Collider>().ToList();
+            var colliders = Engine.All<Collider>().ToList();
+        var boxes = colliders.Select(c => swept.GetValueOrDefault(c, (c.min, c.max))).ToList();
         var now = new HashSet<(Collider, Collider)>();
         for (int i = 0; i < colliders.Count; i++)
             for (int j = i + 1; j < colliders.Count; j++)
             {
                 var (a, b) = (colliders[i], colliders[j]);
-                var (amin, amax) = swept.GetValueOrDefault(a, (a.min, a.max));
-                var (bmin, bmax) = swept.GetValueOrDefault(b, (b.min, b.max));
+                var ((amin, amax), (bmin, bmax)) = (boxes[i], boxes[j]);
                 if (!a.gameObject.active || !b.gameObject.active || ignored.Contains((a, b))
                     || Enumerable.Range(0, 3).Any(axis => Apart(amin, amax, bmin, bmax, axis))) continue;
                 now.Add((a, b));
