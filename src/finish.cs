@@ -23,14 +23,17 @@ public class finish : MonoBehaviour
     }
 
     /// <summary>
-    /// Fires for any collider staying in the trigger and restarts the sound each physics step until
+    /// Fires for the car staying in the trigger and restarts the sound each physics step until
     /// the scene changes.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
+      if (other.CompareTag("Car"))
+      {
        audioSource.Play();
          // The delay is too short for the finish sound to be heard before loading.
          StartCoroutine(LoadSceneAfterDelay(0.01f));
+      }
     }
     System.Collections.IEnumerator LoadSceneAfterDelay(float delay)
     {

@@ -68,7 +68,7 @@ public class main : MonoBehaviour
 
 
         // Game over is based on the icon count, which has just been brought in line with live.
-        if (ori == 0)
+        if (ori <= 0)
         {
             LoadScene("GameOverS");
         }

@@ -276,7 +276,10 @@ public class GameTests
     public void FinishPlaysAndLoadsFinishS()
     {
         var end = Make("Zone", size: 1, trigger: true).AddComponent<finish>();
-        Make("Car", size: 1);
+        Make("Bullet", size: 1, tag: "Bullet");
+        Run(2);
+        Assert.Equal("test", Scene);
+        Make("Car", size: 1, tag: "Car");
         Run(1);
         Assert.True(end.GetComponent<AudioSource>().isPlaying);
         Run(1);
@@ -306,7 +309,7 @@ public class GameTests
         Run(60);
         Assert.Equal(("00:01", 3), (m.timerText.text, m.parentTransform.GetComponentsInChildren<RectTransform>().Length));
         Assert.NotNull(GameObject.Find("Row Image 3"));
-        main.live = 0;
+        main.live = -1;
         Run(1);
         Assert.Equal("GameOverS", Scene);
     }
