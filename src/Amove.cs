@@ -12,7 +12,7 @@ public class Amove : MonoBehaviour
 
     private CharacterController controller;
     private Vector3 moveDirection = Vector3.zero;
-     private int s = 1;
+     private int direction = 1;
       private int rot = 180;
       private int count;
 
@@ -28,10 +28,10 @@ public class Amove : MonoBehaviour
             // The turn and the sign flip happen together, so the figure faces the way it now
             // moves.
             transform.Rotate(0, rot, 0);
-            s *= -1;
+            direction *= -1;
             count =0;
         }
-        moveDirection = new Vector3(s*movespeed, 0, 0);
+        moveDirection = new Vector3(direction*movespeed, 0, 0);
         // Constant downward push keeps the controller pressed to the ground.
         moveDirection.y -= gravity;
         controller.Move(moveDirection);

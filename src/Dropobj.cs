@@ -15,7 +15,7 @@ public class Dropobj : MonoBehaviour
     public float DS = 10.0f;
     public float US = 2.0f;
     public GameObject targetPositionObject;
-    public static int Cc = 0;
+    public static int hitCooldown = 0;
          public AudioClip sound;
     private AudioSource audioSource;
 
@@ -58,13 +58,13 @@ public class Dropobj : MonoBehaviour
 
 private void OnCollisionEnter(Collision collision)
     {
-        // Cc works as a shared cooldown flag: while it is 1, no hazard can take another life until
-        // carmove clears it.
-        if (collision.gameObject.CompareTag("Car")&& Cc == 0)
+        // hitCooldown is shared: while it is 1, no hazard can take another life until carmove
+        // clears it.
+        if (collision.gameObject.CompareTag("Car")&& hitCooldown == 0)
         {
             audioSource.Play();
             main.live -=1;
-           Cc = 1;
+           hitCooldown = 1;
            // Sends the car back to the respawn marker; targetPositionObject must be assigned.
            collision.gameObject.transform.position =targetPositionObject.transform.position;
         

@@ -16,8 +16,8 @@ public class autowalker : MonoBehaviour
 
     public float RayHeight = 0.1f;
 
-    private float s;
-    private int cccount = 0;
+    private float count;
+    private int scoreCount = 0;
     public AudioClip sound;
     private AudioSource audioSource;
 
@@ -56,14 +56,14 @@ public class autowalker : MonoBehaviour
         animator.SetBool("IsGrounded", isGrounded);
 
         // Turns round every 1500 frames, so, like Amove, the patrol depends on frame rate.
-        if (s == 1500)
+        if (count == 1500)
         {
 
             transform.Rotate(0, 180, 0);
-            s = 0;
+            count = 0;
 
         }
-        s++;
+        count++;
     }
 
     void Jump()
@@ -84,13 +84,13 @@ public class autowalker : MonoBehaviour
             animator.SetBool("IsHit", true);
 
             StartCoroutine(HideAfterDelay(2f));
-            // cccount keeps a figure from scoring more than once even if it is hit again during
+            // scoreCount keeps a figure from scoring more than once even if it is hit again during
             // the two second delay.
-            if (cccount == 0)
+            if (scoreCount == 0)
             {
                 audioSource.Play();
                 main.score += 100;
-                cccount = 1;
+                scoreCount = 1;
             }
 
 

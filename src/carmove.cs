@@ -14,12 +14,12 @@ public class carmove : MonoBehaviour
         // Resets the time scale and the shared hazard flag when a scene starts, because statics
         // outlive scene loads.
         Time.timeScale = 1;
-        Dropobj.Cc = 0;
+        Dropobj.hitCooldown = 0;
     }
 
     void Update()
     {
-        if (Dropobj.Cc == 0)
+        if (Dropobj.hitCooldown == 0)
         {
 
             float m = Input.GetAxis("Horizontal");
@@ -38,8 +38,8 @@ public class carmove : MonoBehaviour
         }
         else
         {
-            // This starts a new coroutine on every frame while Cc is 1; the first to finish clears
-            // it after one second.
+            // This starts a new coroutine on every frame while hitCooldown is 1; the first to
+            // finish clears it after one second.
             StartCoroutine(PauseForTwoSeconds());
         }
     }
@@ -47,7 +47,7 @@ public class carmove : MonoBehaviour
     IEnumerator PauseForTwoSeconds()
     {
         yield return new WaitForSeconds(1);
-        Dropobj.Cc = 0;
+        Dropobj.hitCooldown = 0;
         Debug.Log("Two seconds have passed.");
     }
 }

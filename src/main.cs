@@ -20,9 +20,9 @@ public class main : MonoBehaviour
     /// </summary>
     public static int live = 6;
     /// <summary>
-    /// ori is the number of life icons still shown; it follows live downward.
+    /// The number of life icons still shown; it follows live downward.
     /// </summary>
-    private int ori;
+    private int iconCount;
 
     public GameObject rowImagePrefab;
     public Transform parentTransform;
@@ -56,19 +56,19 @@ public class main : MonoBehaviour
 
         // Removes icons from the highest number down to the current life count, so more than one
         // life lost in a frame is still handled.
-        if (ori - live > 0)
+        if (iconCount - live > 0)
         {
-            for (int i = ori; i > live; i--)
+            for (int i = iconCount; i > live; i--)
             {
                 Debug.Log("Attempting to delete: Row Image " + i);
                 DeleteSpecificRowImages("Row Image " + i);
             }
-            ori = live;
+            iconCount = live;
         }
 
 
         // Game over is based on the icon count, which has just been brought in line with live.
-        if (ori <= 0)
+        if (iconCount <= 0)
         {
             LoadScene("GameOverS");
         }
@@ -98,9 +98,9 @@ public class main : MonoBehaviour
                 rowImageInstance.transform.localPosition = new Vector3(-i * spacing + 120, 5, 0);
             }
         }
-        // Fixed at 6, not live, so starting with a different life count would leave icons and ori
-        // out of step.
-        ori = 6;
+        // Fixed at 6, not live, so starting with a different life count would leave icons and
+        // iconCount out of step.
+        iconCount = 6;
     }
     void DeleteSpecificRowImages(string rowName)
     {

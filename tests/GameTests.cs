@@ -17,7 +17,7 @@ public class GameTests
     {
         SceneManager.LoadScene("test");
         foreach (var axis in new[] { "Horizontal", "Vertical", "Mouse ScrollWheel" }) Input.SetAxis(axis, 0);
-        (main.score, main.live, Dropobj.Cc) = (0, 6, 0);
+        (main.score, main.live, Dropobj.hitCooldown) = (0, 6, 0);
     }
 
     static string Scene => SceneManager.GetActiveScene().name;
@@ -72,21 +72,21 @@ public class GameTests
     public void CarmoveDrivesSteersAndIgnoresInputForASecondAfterAHit()
     {
         var car = Make("Car").AddComponent<carmove>().transform;
-        (Time.timeScale, Dropobj.Cc) = (0.5f, 1);
+        (Time.timeScale, Dropobj.hitCooldown) = (0.5f, 1);
         Input.SetAxis("Vertical", 1);
         Run(10);
-        Assert.Equal((1f, 0), (Time.timeScale, Dropobj.Cc));
+        Assert.Equal((1f, 0), (Time.timeScale, Dropobj.hitCooldown));
         Assert.Equal(0.4, car.position.z, 3);
         Input.SetAxis("Vertical", 0);
         Input.SetAxis("Horizontal", 1);
         Run(10);
         Assert.Equal(Sin(4), car.forward.x, 3);
-        Dropobj.Cc = 1;
+        Dropobj.hitCooldown = 1;
         Run(59);
-        Assert.Equal(1, Dropobj.Cc);
+        Assert.Equal(1, Dropobj.hitCooldown);
         Assert.Equal(Sin(4), car.forward.x, 3);
         Run(3);
-        Assert.Equal(0, Dropobj.Cc);
+        Assert.Equal(0, Dropobj.hitCooldown);
     }
 
     [Fact]
@@ -155,17 +155,17 @@ public class GameTests
     {
         var (drop, car) = Hazard();
         Run(30);
-        Assert.Equal((5, 1, -5f, true), (main.live, Dropobj.Cc, car.position.z, drop.GetComponent<AudioSource>().isPlaying));
+        Assert.Equal((5, 1, -5f, true), (main.live, Dropobj.hitCooldown, car.position.z, drop.GetComponent<AudioSource>().isPlaying));
         Assert.Equal(-0.5, drop.transform.position.y, 3);
         Run(60);
         Assert.Equal(0.5, drop.transform.position.y, 1);
     }
 
     [Fact]
-    public void DropobjTakesNoLifeWhileCcIsSet()
+    public void DropobjTakesNoLifeDuringTheHitCooldown()
     {
         var (_, car) = Hazard();
-        Dropobj.Cc = 1;
+        Dropobj.hitCooldown = 1;
         Run(30);
         Assert.Equal((6, 0f), (main.live, car.position.z));
     }
