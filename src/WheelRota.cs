@@ -24,12 +24,12 @@ public class WheelRota : MonoBehaviour
         RotateWheel(rearRightWheel, rotationAmount);
     }
 
-    void RotateWheel(Transform wheel, float speed)
+    void RotateWheel(Transform wheel, float angle)
     {
         // Unassigned wheels are skipped, so a car with fewer wheels still works.
         if (wheel != null)
         {
-            wheel.Rotate(Vector3.right, speed);
+            wheel.Rotate(Vector3.right, angle);
         }
     }
 }

@@ -22,29 +22,29 @@ public class carmove : MonoBehaviour
         if (Dropobj.hitCooldown == 0)
         {
 
-            float m = Input.GetAxis("Horizontal");
-            float y = Input.GetAxis("Vertical");
+            float h = Input.GetAxis("Horizontal");
+            float v = Input.GetAxis("Vertical");
 
-            transform.Translate(0, 0, mSpeed * y);
+            transform.Translate(0, 0, mSpeed * v);
 
-            if (y < 0)
+            if (v < 0)
             {
                 // Steering is mirrored when reversing, so the wheel turn matches the direction of
                 // travel.
-                transform.Rotate(0, -rSpeed * m, 0);
+                transform.Rotate(0, -rSpeed * h, 0);
             }
             else
-                transform.Rotate(0, rSpeed * m, 0);
+                transform.Rotate(0, rSpeed * h, 0);
         }
         else
         {
             // This starts a new coroutine on every frame while hitCooldown is 1; the first to
             // finish clears it after one second.
-            StartCoroutine(PauseForTwoSeconds());
+            StartCoroutine(PauseForOneSecond());
         }
     }
 
-    IEnumerator PauseForTwoSeconds()
+    IEnumerator PauseForOneSecond()
     {
         yield return new WaitForSeconds(1);
         Dropobj.hitCooldown = 0;
