@@ -32,7 +32,7 @@ public class autowalker : MonoBehaviour
     void Update()
     {
        // Once hit, the figure freezes in place until it is hidden.
-       if (animator.GetBool("IsHit") == true) // Stop moving if hit
+       if (animator.GetBool("IsHit")) // Stop moving if hit
         {
                return;
            }

@@ -21,8 +21,7 @@ public class fire : MonoBehaviour
     {
         if (Input.GetButtonDown("Fire1"))
         {
-            Rigidbody shoot;
-            shoot = Instantiate(projectile, transform.position, transform.rotation);
+            Rigidbody shoot = Instantiate(projectile, transform.position, transform.rotation);
             // The speed is given in local space and turned into world space, so shots follow the
             // gun's aim.
             shoot.velocity = transform.TransformDirection(new Vector3(0, 0, speed));

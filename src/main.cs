@@ -49,7 +49,7 @@ public class main : MonoBehaviour
         }
 
 
-        scoreT.text = main.score.ToString();
+        scoreT.text = score.ToString();
 
         Debug.Log("live:" + live);
 
