@@ -1,5 +1,5 @@
-// One short test a job, each a tiny scene of the game's scripts run through the engine stand-in's frame,
-// then the rules that the jobs rest on. Tests share the engine's statics, so they run one at a time.
+// A short test of what each script does, in a tiny scene of the game's scripts run through the engine
+// stand-in's frame, then the rules that it rests on. Tests share the engine's statics, so they run one at a time.
 using System;
 using System.IO;
 using UnityEngine;
