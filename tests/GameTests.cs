@@ -1,5 +1,6 @@
-// A short test of what each script does, in a tiny scene of the game's scripts run through the engine
-// stand-in's frame, then the rules that it rests on. Tests share the engine's statics, so they run one at a time.
+// A short test of what each script does, in a tiny scene of the game's scripts run through the
+// engine stand-in's frame, then the rules that it rests on. Tests share the engine's statics, so
+// they run one at a time.
 using System;
 using System.IO;
 using UnityEngine;
